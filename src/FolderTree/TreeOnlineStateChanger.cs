@@ -63,8 +63,8 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
             // Online with a name shows the subscription name, online without a name shows the
             // default title, and offline always shows the offline title.
             seLiveTopNode.Text = treeDisplayMode.IsOnline ? 
-                (string.IsNullOrEmpty(subscriptionName) ? Resources.WebDriveTreeNode_Top_Default : string.Format(Resources.WebDriveTreeNode_Top_Online, subscriptionName)) 
-                : Resources.WebDriveTreeNode_Top_Offline;
+                (string.IsNullOrEmpty(subscriptionName) ? Properties.Resources.WebDriveTreeNode_Top_Default : string.Format(Properties.Resources.WebDriveTreeNode_Top_Online, subscriptionName)) 
+                : Properties.Resources.WebDriveTreeNode_Top_Offline;
 
             seLiveTopNode.Override.ShowExpansionIndicator = ShowExpansionIndicator.CheckOnExpand;
             seLiveTopNode.Override.HotTracking = Infragistics.Win.DefaultableBoolean.True;

@@ -1,7 +1,6 @@
 using System;
 using Trace = Zentevik.GALNENIA.SpeechExec.Trace;
 using Infragistics.Win.UltraWinTree;
-using Infragistics.Shared;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Controls;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Controls.Treenodes;
 using SpExec.WebDrive.Client.Folders.Controls.Treenodes;

@@ -351,7 +351,7 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
                 {
                     if (item.Value != null)
                     {
-                        SELiveTopNode.Nodes.Add(item.Value);
+                        SELiveTopNode.Nodes.Add((UltraTreeNode)item.Value);
                     }
                 }
 
@@ -384,7 +384,9 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
 
             ClearSubNodes(SELiveTopNode.Nodes);
 
-            ObjectFactory.GetInstance<TreeOnlineStateChanger>().Run(SELiveTopNode, new TreeDisplayMode(createOnline:true, showToDoNode:false));
+            ObjectFactory.GetInstance<TreeOnlineStateChanger>().Run(SELiveTopNode, new TreeDisplayMode(isOnline:true, isTodoVisible:false));
+
+            AddDummyUnconfiguredNode(this.SELiveTopNode);
 
             SELiveTopNode.Text = Resources_WebDrive.WebDriveTreeNode_Top_NotConfigured;
             SELiveTopNode.Expanded = false;
@@ -407,7 +409,7 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
 
             ClearSubNodes(SELiveTopNode.Nodes);
 
-            ObjectFactory.GetInstance<TreeOnlineStateChanger>().Run(SELiveTopNode, new TreeDisplayMode(createOnline: true, showToDoNode: false));
+            ObjectFactory.GetInstance<TreeOnlineStateChanger>().Run(SELiveTopNode, new TreeDisplayMode(isOnline: true, isTodoVisible: false));
 
             AddDummyDisabledNode(this.SELiveTopNode);
 

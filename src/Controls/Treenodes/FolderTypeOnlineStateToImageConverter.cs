@@ -1,8 +1,6 @@
 using System;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
-using Zentevik.GALNENIA.SpeechExec.Common.IO;
 using Zentevik.GALNENIA.SpeechExec.Core;
-using Zentevik.GALNENIA.SpeechExec.Trust;
 using SpExec.WebDrive.Client.Folders.Resources;
 using System.Drawing;
 

@@ -3,7 +3,7 @@ namespace SpExec.WebDrive.Client.Folders.Controls.Treenodes
     /// <summary>
     /// Interface for online offline behaviors
     /// </summary>
-    public interface IOnlineOfflineBehaviour
+    public interface IOnlineOfflineBehaviour : IGroupViewModeAdjustable
     {
         /// <summary>
         /// Gets or sets a value indicating whether this instance is online.

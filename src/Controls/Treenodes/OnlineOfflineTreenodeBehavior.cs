@@ -1,9 +1,7 @@
 using Zentevik.GALNENIA.SpeechExec;
 using Zentevik.GALNENIA.SpeechExec.Common.SystemSettings.SettingItems;
 using Zentevik.GALNENIA.SpeechExec.Common.IDs;
-using Zentevik.GALNENIA.SpeechExec.Common.IO;
 using Zentevik.GALNENIA.SpeechExec.Core;
-using Zentevik.GALNENIA.SpeechExec.Trust;
 using Zentevik.GALNENIA.SpeechExec.UICommon.Controls.Treenodes;
 using SpExec.WebDrive.Client.Folders.Resources;
 using SpExec.WebDrive.Client.Folders.Controls.Treenodes;
@@ -13,11 +11,6 @@ namespace SpExec.WebDrive.Client.Folders.Controls.Treenodes
     public interface IGroupViewModeAdjustable
     {
         bool IsTodoVisible { get; set; }
-    }
-
-    public interface IOnlineOfflineBehaviour : IGroupViewModeAdjustable
-    {
-        bool IsOnline { get; set; }
     }
 
 

@@ -20,7 +20,7 @@ namespace SpExec.WebDrive.Client.Folders.Controls.Treenodes
         public SELiveDisabledDummyNode() : base(KEY)
         {
             Trace.LogEnter("SELiveDisabledDummyNode", "SELiveDisabledDummyNode");
-            this.Text = Resources.WebDriveTreeNode_DummyForDisabled_Text;
+            this.Text = Properties.Resources.WebDriveTreeNode_DummyForDisabled_Text;
             // Multiline lets the long resource text wrap, and green is kept even when the node is
             // disabled.
             this.Override.Multiline = DefaultableBoolean.True;

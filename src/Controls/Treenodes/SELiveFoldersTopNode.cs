@@ -19,7 +19,7 @@ namespace SpExec.WebDrive.Client.Folders.Controls.Treenodes
             Trace.LogEnter("SELiveFoldersTopNode", "SELiveFoldersTopNode");
             // This sets base.Text directly, so the constructor avoids calling the overridable
             // property.
-            base.Text = Resources.WebDriveTreeNode_Top_Default;
+            base.Text = Properties.Resources.WebDriveTreeNode_Top_Default;
             base.Override.ShowExpansionIndicator = ShowExpansionIndicator.Always;
         }
 

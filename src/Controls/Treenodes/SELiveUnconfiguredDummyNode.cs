@@ -21,7 +21,7 @@ namespace SpExec.WebDrive.Client.Folders.Controls.Treenodes
         public SELiveUnconfiguredDummyNode() : base(KEY)
         {
             Trace.LogEnter("SELiveUnconfiguredDummyNode", "SELiveUnconfiguredDummyNode");
-            this.Text = Resources.WebDriveTreeNode_DummyForUnconfigured_Text;
+            this.Text = Properties.Resources.WebDriveTreeNode_DummyForUnconfigured_Text;
             // Multiline wraps the long text, and green stays the same when the node is disabled.
             this.Override.Multiline = DefaultableBoolean.True;
 
