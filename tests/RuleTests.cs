@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Infragistics.Win.UltraWinTree;
 using SpExec.Common.Environment;
 using SpExec.WebDrive.Client.Activation.ClientSettings;
@@ -154,6 +155,28 @@ namespace SpExec.WebDrive.Client.Folders.Tests
 
             Assert.Equal(0, topNode.Nodes.Count);
             Assert.Equal(new[] { "Remove subfolder", "Remove folder" }, performer.Calls);
+
+            // A node whose removal fails stays, and the clear still ends and removes the next one.
+            var stuckTopNode = new SELiveFoldersTopNode();
+            stuckTopNode.Nodes.Add(new OnlineOfflineTreenodeBase("stuck"));
+            stuckTopNode.Nodes.Add(new OnlineOfflineTreenodeBase("next"));
+
+            Assert.True(Task.Run(() => new StuckNodeClearer(new Performer()).ClearFullNodeTree(stuckTopNode.Nodes)).Wait(10000));
+            Assert.Equal(new[] { "stuck" }, stuckTopNode.Nodes.Select(node => node.Key));
+        }
+
+        /// <summary>
+        /// Leaves the node "stuck" in place, as RemoveNode does when the tree control fails to remove it.
+        /// </summary>
+        private class StuckNodeClearer : TreeClearer
+        {
+            public StuckNodeClearer(IFolderTreeNodeOperationPerformer performer) : base(performer) { }
+
+            protected override void RemoveNode(TreeNodesCollection treeNodesCollection, UltraTreeNode node)
+            {
+                if (node.Key != "stuck")
+                    base.RemoveNode(treeNodesCollection, node);
+            }
         }
 
         [Fact]

@@ -56,10 +56,12 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
             TreeNodeBase treeNodeBase = null;
             IOnlineOfflineTreenode onlineOfflineTreeNode = null;
 
-            // Always takes the first node until the collection is empty, instead of a foreach that
-            // would break once items are removed.
-            while (treeNodesCollection.Count > 0)
+            // Always takes the first node still in place, instead of a foreach that would break once
+            // items are removed. A node that is not removed is stepped over, so the loop ends.
+            int index = 0;
+            while (treeNodesCollection.Count > index)
             {
+                int count = treeNodesCollection.Count;
                 ultraTreeNode = null;
                 treeNodeBase = null;
                 onlineOfflineTreeNode = null;
@@ -67,8 +69,8 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
                 try
                 {
                     // If reading the node fails, all three references stay null; the failure is
-                    // logged and the loop tries again.
-                    ultraTreeNode = treeNodesCollection[0];
+                    // logged and the loop goes on with the next node.
+                    ultraTreeNode = treeNodesCollection[index];
                     treeNodeBase = ultraTreeNode as TreeNodeBase;
                     onlineOfflineTreeNode = treeNodeBase as IOnlineOfflineTreenode;
                 }
@@ -104,6 +106,9 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
                     // detach; they are just removed.
                     treeNodesCollection.Remove(ultraTreeNode);
                 }
+
+                if (treeNodesCollection.Count == count)
+                    index++;
             }
         }
 

@@ -205,6 +205,9 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
             catch (Exception e2)
             {
                 Trace.LogError("Error in OnClientStateController_AggregatedClientStateChanged: ", e2);
+
+                // to enforce full rebuild on next round:
+                oldSettings = null;
             }
             finally
             {
