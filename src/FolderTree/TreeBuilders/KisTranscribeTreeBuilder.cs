@@ -7,7 +7,7 @@ using SpExec.WebDrive.Client.Activation.ClientSettings;
 namespace SpExec.WebDrive.Client.Folders.FolderTree.TreeBuilders
 {
     /// <summary>
-    /// Hides pending folders (type 3 for the current user) unless exactly one is named in the
+    /// Hides the current user's pending folders unless exactly one is named in the
     /// settings.
     /// </summary>
     class KisTranscribeTreeBuilder : TreeBuilder
@@ -45,7 +45,7 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree.TreeBuilders
 
             // Only folders the base filter already accepts are checked further, so this can hide
             // folders but never add them.
-            if (isValid && liveFolderRow.FolderTypeForCurrentUser == 3)
+            if (isValid && (WebDriveFolderTypes)liveFolderRow.FolderTypeForCurrentUser == WebDriveFolderTypes.Pending)
             {
                 if (!_allowPendingFolderForTranscribe)
                     isValid = false;
