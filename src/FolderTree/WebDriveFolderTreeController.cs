@@ -163,19 +163,18 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
             }
             
             DSAPPSETTINGS oldSettings = e.ClientSettings;
-            AggregatedClientState oldState = e.ClientState;
             try
             {
                 IsRebuildingTree = true;
 
-                switch (oldState)
+                switch (e.ClientState)
                 {
                     case AggregatedClientState.Disabled:
                     case AggregatedClientState.Unconfigured:
 
                         ObjectFactory.GetInstance<TreeSelectionSaver>().ClearSelection();
 
-                        if (oldState == AggregatedClientState.Unconfigured)
+                        if (e.ClientState == AggregatedClientState.Unconfigured)
                         {
                             CreateUnconfiguredTreeState();
                         }
