@@ -162,7 +162,7 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
                 return;
             }
             
-            DSAPPSETTINGS oldSettings = e.ClientSettings;
+            DSAPPSETTINGS newSettings = e.ClientSettings;
             try
             {
                 IsRebuildingTree = true;
@@ -184,7 +184,7 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
                         }
 
                         // to enforce full rebuild on next round:
-                        oldSettings = null;
+                        newSettings = null;
                         
                         break;
 
@@ -206,13 +206,13 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
                 Trace.LogError("Error in OnClientStateController_AggregatedClientStateChanged: ", e2);
 
                 // to enforce full rebuild on next round:
-                oldSettings = null;
+                newSettings = null;
             }
             finally
             {
                 IsRebuildingTree = false;
 
-                ChangePreviousClientState(e.ClientState, oldSettings);
+                ChangePreviousClientState(e.ClientState, newSettings);
             }
         }
 
