@@ -194,7 +194,7 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
 
                         // try optimize rebuild when swapping online and offline, because SELive node structure is identical
                         // and only the online offline behaviour and icon need to change.
-                        CreateOnlineOfflineTreeState(e, (e.ClientState == AggregatedClientState.Online) ? true : false);
+                        CreateOnlineOfflineTreeState(e, e.ClientState == AggregatedClientState.Online);
                         ObjectFactory.GetInstance<TreeSelectionSaver>().RestoreSelection();
                         break;
                     default:
