@@ -175,8 +175,6 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
             if (node == null)
                 return false;
 
-            // The selectable state is read but not used in the decision.
-            var selectable = node.IsSelectable;
             if (!node.Visible)
                 return false;
 

@@ -39,11 +39,6 @@ namespace Infragistics.Win.UltraWinTree
 
         public bool Enabled { get; set; }
 
-        public bool IsSelectable
-        {
-            get { return Enabled; }
-        }
-
         public Override Override
         {
             get { return _override; }
