@@ -178,11 +178,9 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
             if (!node.Visible)
                 return false;
 
-            var key = node.Key;
-
             // The match is on the selected node key only; TopLevelParentNodeKey plays no part
             // here.
-            if (key != StoredSelection.SelectedNodeKey)
+            if (node.Key != StoredSelection.SelectedNodeKey)
                 return false;
 
             return true;
