@@ -29,9 +29,9 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
                 ChangeNodeOnlineState(onlineOfflineTreeItem, treeDisplayMode);
 
                 // Recurses into children so every level of the tree gets the same mode.
-                var tempNodes = item.Nodes;
-                if (tempNodes != null && tempNodes.Count > 0)
-                    ChangeNodesCollectionOnlineState(tempNodes, treeDisplayMode);
+                var childNodes = item.Nodes;
+                if (childNodes != null && childNodes.Count > 0)
+                    ChangeNodesCollectionOnlineState(childNodes, treeDisplayMode);
             }
         }
 

@@ -105,11 +105,11 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
 
             foreach (var node in visibleNodes)
             {
-                var rn = GetNodeToReselect(node);
+                var nodeToReselect = GetNodeToReselect(node);
 
-                if (rn != null)
+                if (nodeToReselect != null)
                 {
-                    return rn;
+                    return nodeToReselect;
                 }
             }
 

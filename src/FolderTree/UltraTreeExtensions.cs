@@ -15,7 +15,7 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
         public static List<UltraTreeNode> VisibleNodes(this TreeNodesCollection nodes)
         {
             //iterator reenterance is expensive, do it in a slightly more naive way to maintain performance.
-            var l = new List<UltraTreeNode>();
+            var visibleNodes = new List<UltraTreeNode>();
 
             if (nodes != null && nodes.Count > 0)
             { 
@@ -24,10 +24,10 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree
                 foreach (var item in nodes)
                 {
                     if (item.Visible)
-                        l.Add(item);
+                        visibleNodes.Add(item);
                 }
             }
-            return l;
+            return visibleNodes;
         }
     }
 }
