@@ -60,13 +60,9 @@ namespace SpExec.WebDrive.Client.Folders.FolderTree.TreeBuilders
         {
             Trace.LogEnter("KisTranscribeTreeBuilder", "IsConfiguredPendingFolderForTranscribe");
 
-            bool isConfigured = false;
-
             // Both the subscription ID and the folder ID must match the single configured pair.
-            isConfigured = liveFolderRow.SubscriptionID == _transcribePendingFolderSpecification.Keys.First() &&
-                            liveFolderRow.FolderID == _transcribePendingFolderSpecification.Values.First();
-
-            return isConfigured;
+            return liveFolderRow.SubscriptionID == _transcribePendingFolderSpecification.Keys.First() &&
+                   liveFolderRow.FolderID == _transcribePendingFolderSpecification.Values.First();
         }
     }
 }
